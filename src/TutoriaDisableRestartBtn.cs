@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TutoriaDisableRestartBtn : MonoBehaviour
+{
+    void Start()
+    {
+            
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class TutorialDisable : MonoBehaviour
+{
+    void Update()
+    {
+    }
+
+    void UpSwipe()
+    {
+    }
+}
