@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A car of the traffic.
+/// </summary>
+public class trafic : MonoBehaviour
+{
+}
