@@ -62,6 +62,12 @@ public class QualtyPostEffects : MonoBehaviour
     }
   }
 
+  void Start()
+  {
+    // The frame-rate check starts once the effects are first set; it stops once its result is saved.
+    StartCoroutine(CheckPostFX());
+  }
+
   IEnumerator CheckPostFX()
   {
     // Takes five samples: one now and four more at one-second steps.

@@ -100,8 +100,8 @@ public class ReplayMoveObjects : MonoBehaviour
         else
             destination = "file:///" + Application.streamingAssetsPath + "/" + objectForMove.name + ".data";
 
-        // Without a file, fromFile stays empty.
-        if (!File.Exists(destination))
+        // Without a file, fromFile stays empty. The file's path is tested, not the URL read below.
+        if (!File.Exists(Application.streamingAssetsPath + "/" + objectForMove.name + ".data"))
             return;
 
         WWW www = new WWW(destination);
