@@ -220,8 +220,8 @@ public class ScoreManager : MonoBehaviour
                     }
 
                     // Bonuses add together: high speed plus opposite lane gives 1 + 0.3 + 0.3,
-                    // shown as "X1.6!".
-                    multiplierText.text = "X" + (summ + 1) + "!";
+                    // shown as "X1.6!" (seven digits at most, or the float's error shows).
+                    multiplierText.text = "X" + (summ + 1).ToString("G7") + "!";
                     if (summ == 0)
                     {
                         multiplierText.text = string.Empty;
