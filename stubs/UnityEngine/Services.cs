@@ -107,7 +107,6 @@ namespace UnityEngine
 
         public static AsyncOperation LoadLevelAsync(int index)
         {
-            level = index;
             return LoadLevelAsync(index.ToString());
         }
     }

@@ -247,6 +247,9 @@ namespace UnityEngine
                 if (go.transform.parent == null && !go.kept)
                     Destroy(go);
             requestedLevel = level;
+            int index;
+            if (int.TryParse(level, out index))
+                Application.level = index;
             Debug.Log("Level requested: " + level);
         }
 
