@@ -57,9 +57,11 @@ namespace UnityEngine
         /// </summary>
         public static void Reset(string dataFolder = null)
         {
-            foreach (GameObject go in objects.ToArray())
-                if (go.transform.parent == null)
-                    Destroy(go);
+            // What the scripts' OnDisable and OnDestroy make while the world closes goes too.
+            for (int pass = 0; pass < 3 && objects.Count > 0; pass++)
+                foreach (GameObject go in objects.ToArray())
+                    if (go.transform.parent == null)
+                        Destroy(go);
             objects.Clear();
             routines.Clear();
             invokes.Clear();
