@@ -1,0 +1,92 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 5 and 6: the daily bonus round and its 12 h lock.</summary>
+public class DailyBonusTests : WorldTest
+{
+    bool opened;
+
+    DailyBonusTimer Menu()
+    {
+        opened = false;
+        DailyBonusTimer timer = Make<DailyBonusTimer>("DailyBonus", t =>
+        {
+            t.timerText = Label();
+            t.lockObj = Make<FadeUI>("Lock", f => f.gameObject.AddComponent<CanvasGroup>());
+            t.lockObj.onStartOut.AddListener(() => opened = true);
+        });
+        World.Run(0.1f);
+        return timer;
+    }
+
+    static void RoundPlayed(TimeSpan ago)
+    {
+        DateTime start = DateTime.Now - ago;
+        int[] values = { start.Year, start.Month, start.Day, start.Hour, start.Minute, start.Second };
+        string[] keys = { "Year", "Month", "Day", "Hour", "Minute", "Second" };
+        for (int i = 0; i < 6; i++)
+            PlayerPrefs.SetInt("DailyBonus/" + keys[i], values[i]);
+    }
+
+    [Fact]
+    public void TheRoundEndsAfterEighteenSecondsAndPaysAHundredAThrownCar()
+    {
+        Launch();
+        CarManager.Instance.currentCar = CarManager.PlayerCar.Mini_Copper;
+        DailyMissionController round = Make<DailyMissionController>("Daily", d =>
+        {
+            d.timerText = Label();
+            d.countText = Label();
+            d.finishScoresText = Label();
+            d.finishPrizeText = Label();
+        });
+        Assert.Equal(GameManager.GameMode.DailyBonus, GameManager.Instance.currentGameMode);
+        Assert.Equal(CarManager.PlayerCar.FlipFlop, CarManager.Instance.currentCar);
+
+        World.Run(5.5f, 0.25f);
+        Assert.Equal("12:50", round.timerText.text);
+        PlayerPrefs.SetInt("CountThrowCar", 7);
+        World.Run(12.25f, 0.25f);
+        Assert.Equal("7", round.countText.text);
+        Assert.False(GameManager.Instance.endRace);
+
+        World.Run(0.5f, 0.25f);
+        Assert.True(GameManager.Instance.endRace);
+        Assert.Equal(1700, GamePurchaseManager.Instance.GetCash());
+        Assert.True(PlayerPrefs.HasKey("DailyBonus/Year"));
+        Assert.Equal(CarManager.PlayerCar.Mini_Copper, CarManager.Instance.currentCar);
+    }
+
+    [Fact]
+    public void ARoundLocksTheBonusForTwelveHours()
+    {
+        RoundPlayed(TimeSpan.FromSeconds(5));
+        DailyBonusTimer timer = Menu();
+        Assert.False(opened);
+        Assert.StartsWith("11:59:5", timer.timerText.text);
+
+        RoundPlayed(TimeSpan.FromHours(13));
+        Menu();
+        Assert.True(opened);
+    }
+
+    [Fact]
+    public void TheFirstBonusIsOpenAndStartingItLoadsTheRoundOnce()
+    {
+        Launch();
+        DailyBonusTimer timer = Menu();
+        Assert.True(opened);
+
+        timer.StartDailyBonus();
+        World.RunFrame(0.02f);
+        Assert.Equal("LoadingScene", World.requestedLevel);
+        Assert.Equal("DailyMission", PlayerPrefs.GetString("LoadLevelName"));
+        Assert.Equal(GameManager.GameMode.DailyBonus, GameManager.Instance.currentGameMode);
+
+        World.requestedLevel = null;
+        timer.StartDailyBonus();
+        World.RunFrame(0.02f);
+        Assert.Null(World.requestedLevel);
+    }
+}
