@@ -106,10 +106,13 @@ public class Chapters
             return mode == GameManager.GameMode.Mission ? result.countOnMission : result.points;
         }
 
+        /// <summary>
+        /// Stars in order, as far as the result reaches; a race not yet played has none.
+        /// </summary>
         internal int CountStars(StarRequirements result)
         {
             int stars = 0;
-            while (stars < starsReqirements.Length && Value(result) >= Value(starsReqirements[stars]))
+            while (stars < starsReqirements.Length && Value(result) > 0 && Value(result) >= Value(starsReqirements[stars]))
             {
                 stars++;
             }
