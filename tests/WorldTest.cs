@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -15,6 +16,7 @@ public abstract class WorldTest
     protected WorldTest()
     {
         World.Reset();
+        CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
         InternetConnection.Instance.isConnect = true;
         // Listeners of an earlier test's race are dropped, as leaving a race does.
         Make<GameManager>("GameManager").ExitGameplay();
