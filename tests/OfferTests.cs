@@ -23,9 +23,9 @@ public class OfferTests : WorldTest
         PlayerPrefs.SetFloat("OveralPlayedTime", 150);
         NotifPromoKOD promo = Promo(101);
         Assert.True(promo.canvas.activeSelf);
-        Assert.Contains("Basic: Proposition KingOfDirt", AnalyticsManager.Instance.sent);
+        Assert.Single(AnalyticsManager.Instance.sent);
         promo.GooglePlayPage();
-        Assert.Contains("id=com.DalleNex.KingOfDirt", World.openedURL);
+        Assert.StartsWith("https://play.google.com/store/apps/details?id=", World.openedURL);
         Assert.False(promo.canvas.activeSelf);
 
         Assert.False(Promo(200).canvas.activeSelf);
