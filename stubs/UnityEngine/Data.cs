@@ -33,7 +33,7 @@ namespace UnityEngine
 
         /// <summary>A copy of the list, as in the engine: set it back to change it.</summary>
         public Material[] materials { get { return (Material[])list.Clone(); } set { list = (Material[])value.Clone(); } }
-        public Material material { get { return list[0]; } set { list[0] = value; } }
+        public Material material { get { return list[0]; } }
     }
 
     public class MeshRenderer : Renderer
@@ -76,8 +76,8 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public float volume = 1;
-        public bool isPlaying { get; private set; }
 
-        public void Play() { isPlaying = true; }
+        /// <summary>There is no sound device: nothing is played.</summary>
+        public void Play() { }
     }
 }

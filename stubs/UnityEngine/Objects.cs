@@ -42,16 +42,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject)
-                World.Destroy((GameObject)obj);
-            else if (obj is Component && obj)
-            {
-                Component c = (Component)obj;
-                if (c is MonoBehaviour)
-                    World.Disable((MonoBehaviour)c, true);
-                c.gameObject.components.Remove(c);
-                c.destroyed = true;
-            }
+            World.Destroy((GameObject)obj);
         }
 
         public static void DontDestroyOnLoad(Object obj)
@@ -155,14 +146,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-                if (type.IsInstanceOfType(c))
-                    return c;
-            return null;
-        }
-
         public T GetComponentInParent<T>() where T : class
         {
             for (Transform t = transform; t != null; t = t.parent)
@@ -221,7 +204,6 @@ namespace UnityEngine
         public override string name { get { return gameObject == null ? base.name : gameObject.name; } set { if (gameObject != null) gameObject.name = value; } }
 
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T GetComponentInParent<T>() where T : class { return gameObject.GetComponentInParent<T>(); }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         public void BroadcastMessage(string methodName, SendMessageOptions options) { gameObject.BroadcastMessage(methodName, options); }

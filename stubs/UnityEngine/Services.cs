@@ -60,7 +60,6 @@ namespace UnityEngine
     {
         internal string level;
         public bool allowSceneActivation = true;
-        public bool isDone { get; internal set; }
     }
 
     public static class Application
@@ -117,7 +116,7 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue) { return defaultValue; }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Ended }
 
     public enum KeyCode { None, Y }
 

@@ -108,10 +108,9 @@ namespace UnityEngine
             Resume(true);
             if (pendingLoad != null && pendingLoad.allowSceneActivation)
             {
-                AsyncOperation load = pendingLoad;
+                string level = pendingLoad.level;
                 pendingLoad = null;
-                Load(load.level);
-                load.isDone = true;
+                Load(level);
             }
             touches = new Touch[0];
             keysDown.Clear();
@@ -198,15 +197,6 @@ namespace UnityEngine
                 Call(mb, "OnEnable");
         }
 
-        internal static void Disable(MonoBehaviour mb, bool destroy)
-        {
-            if (mb.awoken && Alive(mb))
-                Call(mb, "OnDisable");
-            if (destroy && mb.awoken)
-                Call(mb, "OnDestroy");
-            routines.RemoveAll(r => r.owner == mb);
-        }
-
         internal static void Activate(GameObject go, bool value)
         {
             foreach (Component c in go.components.ToArray())
@@ -232,8 +222,13 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children.ToArray())
                 Destroy(child.gameObject);
             foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour)
-                    Disable((MonoBehaviour)c, true);
+                if (c is MonoBehaviour && ((MonoBehaviour)c).awoken)
+                {
+                    if (Alive((MonoBehaviour)c))
+                        Call((MonoBehaviour)c, "OnDisable");
+                    Call((MonoBehaviour)c, "OnDestroy");
+                    routines.RemoveAll(r => r.owner == c);
+                }
             go.destroyed = true;
             foreach (Component c in go.components)
                 c.destroyed = true;
