@@ -56,9 +56,10 @@ public class GameManager : MonoBehaviour
     {
         get
         {
-            if (!m_player && GameObject.FindWithTag("Player"))
+            GameObject car = m_player ? null : GameObject.FindWithTag("Player");
+            if (car)
             {
-                m_player = GameObject.FindWithTag("Player").GetComponent<RCC_CarControllerV3>();
+                m_player = car.GetComponent<RCC_CarControllerV3>();
             }
             return m_player;
         }

@@ -93,8 +93,8 @@ namespace UnityEngine
                 }
             Phase("FixedUpdate");
             foreach (GameObject go in objects.ToArray())
-                if (go.activeInHierarchy && go.GetComponent<Rigidbody>() != null)
-                    go.GetComponent<Rigidbody>().Step(Time.deltaTime);
+                if (go.activeInHierarchy && go.GetComponent<Rigidbody>() is Rigidbody body)
+                    body.Step(Time.deltaTime);
             Phase("Update");
             foreach (Pending p in invokes.ToArray())
                 if (Time.time >= p.time)
