@@ -43,17 +43,31 @@ public class DailyBonusTests : WorldTest
         });
         Assert.Equal(GameManager.GameMode.DailyBonus, GameManager.Instance.currentGameMode);
         Assert.Equal(CarManager.PlayerCar.FlipFlop, CarManager.Instance.currentCar);
+        RCC_CarControllerV3 car = PlayerCar();
+        car.gameObject.AddComponent<ConstantForce>();
+        Make<JumpController>("Jump", j =>
+        {
+            j.transform.SetParent(car.transform);
+            j.trampline = Hidden("Trampline");
+        });
+        trafic[] traffic = { Make<trafic>("Car"), Make<trafic>("Car"), Make<trafic>("Car"), Make<trafic>("Car") };
 
         World.Run(5.5f, 0.25f);
         Assert.Equal("12:50", round.timerText.text);
-        PlayerPrefs.SetInt("CountThrowCar", 7);
+        // The same car hit twice counts once; a hit without the jump does not count.
+        foreach (int hit in new[] { 0, 1, 2, 0 })
+            traffic[hit].gameObject.SendMessage("OnCollisionEnter", new Collision(car.gameObject, new Vector3(0, 0, 30)), SendMessageOptions.RequireReceiver);
+        GameManager.Instance.useJump = false;
+        traffic[3].gameObject.SendMessage("OnCollisionEnter", new Collision(car.gameObject, new Vector3(0, 0, 30)), SendMessageOptions.RequireReceiver);
         World.Run(12.25f, 0.25f);
-        Assert.Equal("7", round.countText.text);
+        Assert.Equal("3", round.countText.text);
         Assert.False(GameManager.Instance.endRace);
 
         World.Run(0.5f, 0.25f);
         Assert.True(GameManager.Instance.endRace);
-        Assert.Equal(1700, GamePurchaseManager.Instance.GetCash());
+        Assert.Equal("3 cars", round.finishScoresText.text);
+        Assert.Equal("$ 300", round.finishPrizeText.text);
+        Assert.Equal(1300, GamePurchaseManager.Instance.GetCash());
         Assert.True(PlayerPrefs.HasKey("DailyBonus/Year"));
         Assert.Equal(CarManager.PlayerCar.Mini_Copper, CarManager.Instance.currentCar);
     }
