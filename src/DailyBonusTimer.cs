@@ -62,6 +62,7 @@ public class DailyBonusTimer : MonoBehaviour {
             if (difference.TotalSeconds <= 1)
             {
                 lockObj.EnableOut();
+                enabled = false;
             }
             else
             {

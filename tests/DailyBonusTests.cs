@@ -6,17 +6,20 @@ using Xunit;
 public class DailyBonusTests : WorldTest
 {
     bool opened;
+    int unlocked;
 
     DailyBonusTimer Menu()
     {
         opened = false;
+        unlocked = 0;
         DailyBonusTimer timer = Make<DailyBonusTimer>("DailyBonus", t =>
         {
             t.timerText = Label();
             t.lockObj = Make<FadeUI>("Lock", f => f.gameObject.AddComponent<CanvasGroup>());
             t.lockObj.onStartOut.AddListener(() => opened = true);
+            t.lockObj.onCompeteOut.AddListener(() => unlocked++);
         });
-        World.Run(0.1f);
+        World.Run(0.5f);
         return timer;
     }
 
@@ -75,14 +78,16 @@ public class DailyBonusTests : WorldTest
     [Fact]
     public void ARoundLocksTheBonusForTwelveHours()
     {
-        RoundPlayed(TimeSpan.FromSeconds(5));
+        RoundPlayed(TimeSpan.FromHours(1));
         DailyBonusTimer timer = Menu();
-        Assert.False(opened);
-        Assert.StartsWith("11:59:5", timer.timerText.text);
+        Assert.Equal(1, timer.lockObj.GetComponent<CanvasGroup>().alpha);
+        Assert.Equal(0, unlocked);
+        Assert.StartsWith("10:59:5", timer.timerText.text);
 
-        RoundPlayed(TimeSpan.FromHours(13));
-        Menu();
-        Assert.True(opened);
+        RoundPlayed(TimeSpan.FromHours(12));
+        timer = Menu();
+        Assert.Equal(0, timer.lockObj.GetComponent<CanvasGroup>().alpha);
+        Assert.Equal(1, unlocked);
     }
 
     [Fact]
