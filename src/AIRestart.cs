@@ -44,9 +44,9 @@ public class AIRestart : MonoBehaviour
     private void Replace()
     {
         rb.transform.rotation = defRot;
-        // Respawns 75 units on the positive-z side of the player, in its starting lane and height,
-        // at 70% of the player's forward speed.
-        rb.transform.position = new Vector3(defPos.x, defPos.y, player.transform.position.z + 75);
+        // Respawns 75 units ahead of the player (toward negative z), in its starting lane and
+        // height, at 70% of the player's forward speed.
+        rb.transform.position = new Vector3(defPos.x, defPos.y, player.transform.position.z - 75);
         rb.velocity = new Vector3(0, 0, playerRb.velocity.z * 0.7f);
         rb.angularVelocity = Vector3.zero;
     }

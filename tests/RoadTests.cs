@@ -72,13 +72,22 @@ public class RoadTests : WorldTest
         Rigidbody player = PlayerCar().GetComponent<Rigidbody>();
         Rigidbody car = Make<Rigidbody>("Car", c => c.transform.position = new Vector3(2, 0.5f, 0));
         car.gameObject.AddComponent<AIRestart>();
-        player.velocity = new Vector3(0, 0, -50);
+        player.velocity = new Vector3(0, 0, -40);
         World.Run(3);
         Assert.Equal(0, car.transform.position.z);
 
-        car.transform.position = new Vector3(3, 0.5f, 0);
-        World.RunFrame(0.02f);
-        Assert.Equal(new Vector3(2, 0.5f, -76), car.transform.position);
-        Assert.Equal(-35, car.velocity.z, 3);
+        // Left 150 behind, the car comes back 75 ahead; the player overtakes it again, and again.
+        for (int lap = 0; lap < 2; lap++)
+        {
+            int frames = 0;
+            while (car.transform.position.z > player.transform.position.z && frames++ < 2000)
+                World.RunFrame(0.02f);
+            Assert.Equal(player.transform.position.z - 75, car.transform.position.z, 3);
+            Assert.Equal(new Vector2(2, 0.5f), new Vector2(car.transform.position.x, car.transform.position.y));
+            Assert.Equal(-28, car.velocity.z, 3);
+            while (car.transform.position.z < player.transform.position.z && frames++ < 2000)
+                World.RunFrame(0.02f);
+            Assert.True(frames < 2000);
+        }
     }
 }
