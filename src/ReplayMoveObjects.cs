@@ -56,7 +56,9 @@ public class ReplayMoveObjects : MonoBehaviour
             // units away gives a 1 unit move.
             objectForMove.position = Vector3.Lerp(objectForMove.position, fromFile[currentFrame].pos, .1f);
             objectForMove.rotation = fromFile[currentFrame].rot;
-            currentFrame++;
+            // The last point is held once it is reached.
+            if (currentFrame < fromFile.Count - 1)
+                currentFrame++;
         }
 
         if (Input.GetKeyDown(KeyCode.Y))
@@ -109,8 +111,8 @@ public class ReplayMoveObjects : MonoBehaviour
         // Busy-waits so Awake returns only after the file text is loaded.
         while (!www.isDone) { }
 
-        // Each line must split into six numbers.
-        stringPoints = www.text.Split("\n"[0]);
+        // Each line must split into six numbers; the empty line after the last one is skipped.
+        stringPoints = www.text.Split(new[] { "\n"[0] }, StringSplitOptions.RemoveEmptyEntries);
 
         for(int i = 0; i < stringPoints.Length; i++)
         {

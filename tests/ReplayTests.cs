@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -5,7 +7,7 @@ using Xunit;
 public class ReplayTests : WorldTest
 {
     [Fact]
-    public void ARecordedPathIsWrittenOnYAndPlayedBackByANewObject()
+    public void ARecordedPathIsWrittenOnYAndPlayedBackToItsLastPointOnANewLaunch()
     {
         Rigidbody ghost = Make<Rigidbody>("Ghost", g =>
         {
@@ -17,8 +19,11 @@ public class ReplayTests : WorldTest
         World.Run(0.04f);
         World.keysDown.Add(KeyCode.Y);
         World.RunFrame(0.02f);
-        Object.Destroy(ghost.gameObject);
 
+        World.Reset(Path.GetDirectoryName(Application.persistentDataPath));
+        TextWriter stderr = Console.Error;
+        StringWriter logged = new StringWriter();
+        Console.SetError(logged);
         Transform replay = Make<ReplayMoveObjects>("Ghost", r =>
         {
             r.transform.position = new Vector3(1, 0, 0);
@@ -28,5 +33,11 @@ public class ReplayTests : WorldTest
         // A tenth of the way to each point, 0, -0.2 and -0.4: z goes 0, -0.02, -0.058.
         Assert.Equal(0, Vector3.Distance(new Vector3(1, 0, -0.058f), replay.position), 4);
         Assert.Equal(30, replay.rotation.eulerAngles.y, 3);
+
+        // Past the last point, -0.4, the object stays there.
+        World.Run(3);
+        Console.SetError(stderr);
+        Assert.Equal(0, Vector3.Distance(new Vector3(1, 0, -0.4f), replay.position), 4);
+        Assert.Equal("", logged.ToString());
     }
 }
