@@ -41,6 +41,7 @@ public class QualtyPostEffects : MonoBehaviour
 
       Debug.Log("Start set quality");
 
+      countPostFX = 0;
       if (QualityManager.Instance.FXbloor)
       {
         countPostFX++;
@@ -64,8 +65,10 @@ public class QualtyPostEffects : MonoBehaviour
 
   void Start()
   {
-    // The frame-rate check starts once the effects are first set; it stops once its result is saved.
-    StartCoroutine(CheckPostFX());
+    // The frame-rate check starts once the effects are first set, where the quality step has post
+    // effects; it stops once its result is saved.
+    if (QualityManager.Instance.GetCurrentQualityStep().postEffects)
+      StartCoroutine(CheckPostFX());
   }
 
   IEnumerator CheckPostFX()

@@ -43,6 +43,10 @@ public class QualityTests : WorldTest
         Assert.Equal("1010", On(parts));
         Assert.False(fx.blur.enabled);
         Assert.Same(fx.rtCubemap, Shader.GetGlobalTexture("_CubeRT"));
+        // Without post effects at this level, a fast device's check adds none.
+        World.Run(6);
+        Assert.Equal("1010", On(parts));
+        Assert.False(fx.blur.enabled || QualityManager.Instance.SetPostFX);
 
         QualityManager.Instance.SetLevelQualityHigh();
         Assert.Equal("1111", On(parts));
@@ -65,9 +69,11 @@ public class QualityTests : WorldTest
     }
 
     [Fact]
-    public void LongFramesDropAnEffectAndSave()
+    public void LongFramesDropOneEffectAndSaveAfterTheQualityWasReapplied()
     {
         Effects(Level.High, true);
+        QualityManager.Instance.SetLevelQualityHigh();
+        QualityManager.Instance.SetLevelQualityHigh();
         World.Run(5, 0.05f);
         QualityManager saved = Saved();
         Assert.True(saved.SetPostFX && saved.FXrealtimeReflections && !saved.FXbloor);
