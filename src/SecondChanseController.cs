@@ -98,9 +98,9 @@ public class SecondChanseController : MonoBehaviour {
         player.canControl = true;
         player.SendMessage("DefRotation");
         GameManager.Instance.Restart();
-        // After a revive in Standart and DailyBonus, the next crash or race end shows the finish
-        // screen.
-        if (Chapters.Instance.GetCurrentRace().mode == GameManager.GameMode.Standart || Chapters.Instance.GetCurrentRace().mode == GameManager.GameMode.DailyBonus)
+        // After a revive in Standart, Arcade, Mission and DailyBonus, the next crash or race end
+        // shows the finish screen.
+        if (GameManager.Instance.currentGameMode == GameManager.GameMode.Standart || GameManager.Instance.currentGameMode == GameManager.GameMode.Arcade || GameManager.Instance.currentGameMode == GameManager.GameMode.Mission || GameManager.Instance.currentGameMode == GameManager.GameMode.DailyBonus)
         {
             GameManager.onCrash += OnMenu;
             GameManager.onEndRace += OnMenu;

@@ -26,7 +26,7 @@ public class SecondChanceTests : WorldTest
     [Fact]
     public void ACrashOffersAReviveAndTheAdRestartsTheCarAndTheScoring()
     {
-        SecondChanseController chance = Race(1);
+        SecondChanseController chance = Race(0);
         GameManager.Instance.Crash();
         World.RunFrame(0.02f);
         Assert.True(chance.canvasSecondChanse.activeSelf);
@@ -38,6 +38,11 @@ public class SecondChanceTests : WorldTest
         Assert.Equal(1, PlayerPrefs.GetInt("UsedSecondChanse"));
         World.Run(1);
         Assert.Equal(15, score.playerScore, 0);
+
+        // The revive is used: the next crash shows the finish screen.
+        GameManager.Instance.Crash();
+        Assert.False(chance.canvasSecondChanse.activeSelf);
+        Assert.True(chance.canvasFinishScreen.activeSelf);
     }
 
     [Fact]
