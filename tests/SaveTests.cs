@@ -31,4 +31,33 @@ public class SaveTests : WorldTest
         Assert.Equal("fr", SettingsManager.Instance.languageCode);
         Assert.Equal(1.5f, RCC_Settings.Instance.gyroSensitivity);
     }
+
+    [Fact]
+    public void PlayerPrefsAndPlayedTimeComeBackOnALaunchInTheSameFolder()
+    {
+        Launch();
+        Assert.Equal(0, AnalyticsManager.Instance.OveralPlayedTime());
+        Make<TutorialController>("Tutorial");
+        Make<DailyMissionController>("Daily", d =>
+        {
+            d.timerText = Label();
+            d.countText = Label();
+            d.finishScoresText = Label();
+            d.finishPrizeText = Label();
+        });
+        World.Run(19);
+        Assert.True(GameManager.Instance.endRace);
+
+        World.Reset(Path.GetDirectoryName(Application.persistentDataPath));
+        GameObject tutorial = Make<TutorialController>("Tutorial").gameObject;
+        DailyBonusTimer timer = Make<DailyBonusTimer>("DailyBonus", t =>
+        {
+            t.timerText = Label();
+            t.lockObj = Make<FadeUI>("Lock", f => f.gameObject.AddComponent<CanvasGroup>());
+        });
+        World.Run(1);
+        Assert.False(tutorial.activeSelf);
+        Assert.StartsWith("11:59:", timer.timerText.text);
+        Assert.Equal(20, AnalyticsManager.Instance.OveralPlayedTime(), 3);
+    }
 }

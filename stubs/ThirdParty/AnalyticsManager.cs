@@ -1,5 +1,5 @@
 // Stand-in for the analytics service, not the service itself: events are logged and kept in the
-// order they were sent. The time played in earlier launches is read from PlayerPrefs.
+// order they were sent. Each launch's played time is added to PlayerPrefs when the launch ends.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -33,6 +33,11 @@ public class AnalyticsManager : MonoBehaviour
     public float OveralPlayedTime()
     {
         return PlayerPrefs.GetFloat("OveralPlayedTime") + Time.unscaledTime;
+    }
+
+    void OnDestroy()
+    {
+        PlayerPrefs.SetFloat("OveralPlayedTime", OveralPlayedTime());
     }
 
     void Send(string analyticsEvent)

@@ -39,10 +39,33 @@ namespace UnityEngine
         public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
     }
 
-    /// <summary>Kept in memory for the life of the world.</summary>
+    /// <summary>Kept in a file in the world's data folder: a launch in the same folder reads them back.</summary>
     public static class PlayerPrefs
     {
         internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        static string path { get { return Path.Combine(World.folder, "PlayerPrefs.txt"); } }
+
+        // One line a key: the value's type (i, f or s), the key and the value, split by tabs.
+        internal static void Save()
+        {
+            List<string> lines = new List<string>();
+            foreach (KeyValuePair<string, object> pair in values)
+                lines.Add((pair.Value is int ? "i" : pair.Value is float ? "f" : "s") + "\t" + pair.Key + "\t" + Convert.ToString(pair.Value, CultureInfo.InvariantCulture));
+            File.WriteAllLines(path, lines);
+        }
+
+        internal static void Load()
+        {
+            values.Clear();
+            if (!File.Exists(path))
+                return;
+            foreach (string line in File.ReadAllLines(path))
+            {
+                string[] parts = line.Split(new[] { '\t' }, 3);
+                values[parts[1]] = parts[0] == "i" ? int.Parse(parts[2], CultureInfo.InvariantCulture) : parts[0] == "f" ? float.Parse(parts[2], CultureInfo.InvariantCulture) : (object)parts[2];
+            }
+        }
 
         public static int GetInt(string key) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : 0; }
         public static float GetFloat(string key) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : 0; }

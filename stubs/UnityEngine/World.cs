@@ -52,8 +52,9 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A new launch: every object is destroyed (OnDisable, OnDestroy), the clock, PlayerPrefs and
-        /// input start over. Saved files live under dataFolder; a new folder is made when none is given.
+        /// A new launch: every object is destroyed (OnDisable, OnDestroy), PlayerPrefs are saved in the
+        /// data folder, the clock and input start over. Saved files and PlayerPrefs live under
+        /// dataFolder and are read back from it; a new folder, empty, is made when none is given.
         /// </summary>
         public static void Reset(string dataFolder = null)
         {
@@ -62,11 +63,12 @@ namespace UnityEngine
                 foreach (GameObject go in objects.ToArray())
                     if (go.transform.parent == null)
                         Destroy(go);
+            if (folder != null)
+                PlayerPrefs.Save();
             objects.Clear();
             routines.Clear();
             invokes.Clear();
             Time.Reset();
-            PlayerPrefs.values.Clear();
             touches = new Touch[0];
             keysDown.Clear();
             requestedLevel = null;
@@ -77,6 +79,7 @@ namespace UnityEngine
             folder = dataFolder ?? Path.Combine(Path.GetTempPath(), "traffic-racing", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Application.persistentDataPath);
             Directory.CreateDirectory(Application.streamingAssetsPath);
+            PlayerPrefs.Load();
         }
 
         /// <summary>One frame of the given length: Start, FixedUpdate, physics, Update, Invokes,
