@@ -29,7 +29,6 @@ public class QualityRain : MonoBehaviour
 
   void OnDestroy()
   {
-    // NullDelegate drops all onChangeQuality listeners, including those of other objects.
-    QualityManager.Instance.NullDelegate();
+    QualityManager.onChangeQuality -= Enable;
   }
 }

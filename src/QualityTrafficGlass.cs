@@ -26,4 +26,9 @@ public class QualityTrafficGlass : MonoBehaviour
       gameObject.SetActive(true);
     }
   }
+
+  void OnDestroy()
+  {
+    QualityManager.onChangeQuality -= Enable;
+  }
 }

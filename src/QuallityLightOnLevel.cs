@@ -26,4 +26,9 @@ public class QuallityLightOnLevel : MonoBehaviour
       gameObject.SetActive(true);
     }
   }
+
+  void OnDestroy()
+  {
+    QualityManager.onChangeQuality -= Enable;
+  }
 }

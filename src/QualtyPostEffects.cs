@@ -71,6 +71,11 @@ public class QualtyPostEffects : MonoBehaviour
       StartCoroutine(CheckPostFX());
   }
 
+  void OnDestroy()
+  {
+    QualityManager.onChangeQuality -= OnEnable;
+  }
+
   IEnumerator CheckPostFX()
   {
     // Takes five samples: one now and four more at one-second steps.
