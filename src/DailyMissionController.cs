@@ -40,6 +40,12 @@ public class DailyMissionController : MonoBehaviour
         PlayerPrefs.SetInt("CountThrowCar", 0);
     }
 
+    private void OnDestroy()
+    {
+        GameManager.onRestart -= OnRestart;
+        GameManager.onEndRace -= FinishCount;
+    }
+
     public void FinishCount()
     {
         // Prize is 100 per car, so 7 thrown cars pay 700.

@@ -113,7 +113,7 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Called before leaving a race: its listeners never unsubscribe, so the events are cleared.
+    /// Called before leaving a race: the race's events and flags are cleared.
     /// </summary>
     public void ExitGameplay()
     {

@@ -31,6 +31,11 @@ public class HelicopterController : MonoBehaviour
         GameManager.onEndRace += EndPursuit;
 	}
 
+    void OnDestroy()
+    {
+        GameManager.onEndRace -= EndPursuit;
+    }
+
     void EndPursuit()
     {
         catchPlayer = true;

@@ -134,6 +134,14 @@ public class ScoreManager : MonoBehaviour
     {
         
     }
+
+    void OnDestroy()
+    {
+        GameManager.onEndRace -= AchivRace;
+        GameManager.onRestart -= RestartCountingScore;
+        GameManager.onCrash -= FinishGame;
+        GameManager.onEndRace -= FinishGame;
+    }
 	
 	void Update ()
     {
@@ -261,7 +269,7 @@ public class ScoreManager : MonoBehaviour
                 playerScore += addOvertaking * (coefficientReverse - 1);
                 countOvertakingReverse++;
             }
-            if (overtakingNotif.GetComponent<RectTransform>())
+            if (overtakingNotif && overtakingNotif.GetComponent<RectTransform>())
             {
                 if (rightSide)
                 {

@@ -107,6 +107,14 @@ public class SecondChanseController : MonoBehaviour {
         }
     }
 
+    void OnDestroy()
+    {
+        GameManager.onCrash -= Proposition;
+        GameManager.onEndRace -= Proposition;
+        GameManager.onCrash -= OnMenu;
+        GameManager.onEndRace -= OnMenu;
+    }
+
     void OnMenu()
     {
 

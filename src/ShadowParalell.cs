@@ -22,6 +22,11 @@ public class ShadowParalell : MonoBehaviour
         GameManager.onRestart += SetDefault;
     }
 
+    void OnDestroy()
+    {
+        GameManager.onRestart -= SetDefault;
+    }
+
     private void SetDefault()
     {
         transform.rotation = rot;

@@ -73,6 +73,11 @@ public class DailyBonusTests : WorldTest
         Assert.Equal(1300, GamePurchaseManager.Instance.GetCash());
         Assert.True(PlayerPrefs.HasKey("DailyBonus/Year"));
         Assert.Equal(CarManager.PlayerCar.Mini_Copper, CarManager.Instance.currentCar);
+
+        // Once the round's level is gone, a later race's end pays nothing more.
+        Application.LoadLevel("MainMenu");
+        GameManager.Instance.EndRace();
+        Assert.Equal(1300, GamePurchaseManager.Instance.GetCash());
     }
 
     [Fact]
