@@ -131,7 +131,11 @@ public class UIChangeCar : MonoBehaviour
                 {
                     if (currentCarObject)
                     {
-                        StartCoroutine(DestroyCar(currentCarObject));
+                        // A closed garage runs no coroutine, so the shown car goes at once.
+                        if (gameObject.activeInHierarchy)
+                            StartCoroutine(DestroyCar(currentCarObject));
+                        else
+                            Destroy(currentCarObject);
                     }
                     car.initCar = Instantiate(car.meshCar, positionInitCar.position, positionInitCar.rotation);
                     currentCarObject = car.initCar;
@@ -263,7 +267,7 @@ public class UIChangeCar : MonoBehaviour
     }
     void RightSwipe()
     {
-        ChangeClassCars(Mathf.Clamp((int)currentClass + 1, 0, 5));
+        ChangeClassCars(Mathf.Clamp((int)currentClass + 1, 0, 4));
     }
     int GetIntCurrentCar()
     {

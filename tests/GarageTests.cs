@@ -74,11 +74,17 @@ public class GarageTests : WorldTest
         CarManager.Instance[Car.Formula_One].isOpened = false;
         garage.ChangeCar(1);
         Assert.Equal("Complete chapter 2", lockText.text);
-        foreach (string product in new[] { "class_b", "class_c", "class_d", "class_vip" })
+        // Closing the garage takes the previewed car away.
+        World.Run(1.5f);
+        garage.gameObject.SetActive(false);
+        Assert.False(garage.allCars[1].initCar);
+        garage.gameObject.SetActive(true);
+        foreach (string product in new[] { "class_b", "class_c", "class_d", "class_vip", "class_vip" })
         {
             garage.SendMessage("RightSwipe");
             Assert.Equal(product, garage.buyClassCarIAP2.productId);
         }
+        Assert.Equal(CarManager.ClassCar.VIP, garage.currentClass);
 
         garage.buyClassCarIAP.PurchaseProduct();
         Assert.False(CarManager.Instance[Car.Formula_One].isBought);
