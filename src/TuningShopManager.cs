@@ -68,7 +68,7 @@ public class TuningShopManager : MonoBehaviour {
     }
     void Apply(int index)
     {
-        if (index == -1)
+        if (index == -1 && type != TypeShop.Neon)
         {
             if (!bodyColor)
             {
@@ -104,7 +104,8 @@ public class TuningShopManager : MonoBehaviour {
                 }
                 break;
             case TypeShop.Neon:
-                CarManager.Instance.GetCurrentCar().castomizeCar.neonColor.SetColor(shop[index].slotImgColor);
+                // Index -1 takes the neon off.
+                CarManager.Instance.GetCurrentCar().castomizeCar.neonColor.SetColor(index == -1 ? Color.clear : shop[index].slotImgColor);
                 break;
         }
         CarManager.Instance.OnChangeCastomizeInvoke();

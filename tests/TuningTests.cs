@@ -46,6 +46,12 @@ public class TuningTests : WorldTest
         textures.gameObject.SetActive(false);
         Assert.Equal(4, car.indexBodyTexture);
         Assert.Equal(700, GamePurchaseManager.Instance.GetCash());
+
+        // Leaving the neon shop with no neon bought takes the neon off, not the texture.
+        shops.shops[1].type = TuningShopManager.TypeShop.Neon;
+        shops.shops[1].gameObject.SetActive(false);
+        Assert.Equal(4, car.indexBodyTexture);
+        Assert.Equal(Color.clear, car.neonColor.GetColor());
     }
 
     [Fact]
