@@ -27,9 +27,9 @@ public class InterierDashboard : MonoBehaviour {
             KMHNeedle.transform.eulerAngles = new Vector3 (KMHNeedle.transform.eulerAngles.x, KMHNeedle.transform.eulerAngles.y, zAngleKMH);
         }
         if (steerWheel) {
-            // Eases toward a yaw of steerAngle * steerInput * coefficient; 40 * 0.5 * 3 gives 60
-            // degrees.
-            steerWheel.localRotation = Quaternion.Slerp(steerWheel.localRotation, Quaternion.Euler(steerWheel.localRotation.x, carController.steerAngle * carController.steerInput * coefficientSteerWheel , steerWheel.localRotation.z), Time.deltaTime * 5f);
+            // Eases toward a yaw of steerAngle * steerInput * coefficient, keeping the wheel's pitch
+            // and roll; 40 * 0.5 * 3 gives 60 degrees.
+            steerWheel.localRotation = Quaternion.Slerp(steerWheel.localRotation, Quaternion.Euler(steerWheel.localRotation.eulerAngles.x, carController.steerAngle * carController.steerInput * coefficientSteerWheel , steerWheel.localRotation.eulerAngles.z), Time.deltaTime * 5f);
         }
     }
 }

@@ -22,6 +22,7 @@ public class VisualsTests : WorldTest
             d.RPMNeedle = new GameObject("RPM");
             d.KMHNeedle = new GameObject("KMH");
             d.steerWheel = new GameObject("Wheel").transform;
+            d.steerWheel.localRotation = Quaternion.Euler(20, 0, 0);
         });
         RCC_Light light = On<RCC_Light>(car, l => { l.glows = Hidden("Glow"); l.matEmission = new Material(); l.renderer = l.gameObject.AddComponent<MeshRenderer>(); });
         Transform shadow = On<ShadowParalell>(car).transform;
@@ -34,6 +35,7 @@ public class VisualsTests : WorldTest
 
         Assert.Equal((1000 + 6000 * 95 / 220f) / 50, dash.RPMNeedle.transform.eulerAngles.z, 2);
         Assert.Equal(95, dash.KMHNeedle.transform.eulerAngles.z, 2);
+        Assert.Equal(20, dash.steerWheel.localRotation.eulerAngles.x, 2);
         Assert.Equal(60, dash.steerWheel.localRotation.eulerAngles.y, 2);
         Assert.Equal(1.3f, light.matEmission.GetColor("_EmissionColor").r);
         Assert.Equal(5, rain.localPosition.z, 3);
