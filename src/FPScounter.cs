@@ -63,7 +63,8 @@ public class FPScounter : MonoBehaviour
         for (; ; )
         {
             // Update the FPS
-            fps = accum / frames;
+            if (frames > 0)
+                fps = accum / frames;
 
             // Reset so each reading averages only the frames since the previous reading, taken
             // every frequency seconds.

@@ -50,7 +50,7 @@ public class ReplayMoveObjects : MonoBehaviour
             toSave.Add(new Point(objectForMove.position, objectForMove.rotation));
             currentFrame++;
         }
-        else if (enabledData)
+        else if (enabledData && fromFile.Count > 0)
         {
             // Moves a tenth of the remaining gap each step to smooth position; rotation snaps. 10
             // units away gives a 1 unit move.
@@ -102,7 +102,7 @@ public class ReplayMoveObjects : MonoBehaviour
         else
             destination = "file:///" + Application.streamingAssetsPath + "/" + objectForMove.name + ".data";
 
-        // Without a file, fromFile stays empty. The file's path is tested, not the URL read below.
+        // Without a file, fromFile stays empty and nothing plays back. The file's path is tested, not the URL read below.
         if (!File.Exists(Application.streamingAssetsPath + "/" + objectForMove.name + ".data"))
             return;
 

@@ -88,7 +88,7 @@ public class RoadGenerator : MonoBehaviour {
                 if (lastObjectFromNotRepeat != rnd)
                     notRepeatList[rnd - roadList.Length].InstObject(pos);
                 else
-                    roadList[rnd - roadList.Length].InstObject(pos);
+                    roadList[(rnd - roadList.Length) % roadList.Length].InstObject(pos);
             }
 
             // Every draw is recorded, so a notRepeatList index is blocked only right after itself.

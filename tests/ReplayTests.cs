@@ -29,6 +29,7 @@ public class ReplayTests : WorldTest
             r.transform.position = new Vector3(1, 0, 0);
             r.enabledData = true;
         }).transform;
+        Make<ReplayMoveObjects>("NoFile", r => r.enabledData = true);
         World.Run(0.06f);
         // A tenth of the way to each point, 0, -0.2 and -0.4: z goes 0, -0.02, -0.058.
         Assert.Equal(0, Vector3.Distance(new Vector3(1, 0, -0.058f), replay.position), 4);
